@@ -51,7 +51,7 @@ namespace Phone
 			return new double[] { 14, 10, 12, 16, 20, 16, 14, 24, 18, 12 }[(int)size];
 		}
 
-		public void OpenUriAction(Uri uri) => Console.WriteLine("Opening " + uri);
+		public void OpenUriAction(Uri uri) => Console.WriteLine("Opening " + uri.OriginalString);
 
 		public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
 

@@ -1,5 +1,6 @@
 // Stand-in phone: the text screen in a renderer's place. It prints the page on top of the
-// navigation stack and takes typed taps: a row's number, a picture's file name, or quit.
+// navigation stack, and an alert raised on it, and takes typed taps: a row's number, a picture's
+// file name, an alert's button, or quit.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,10 +14,12 @@ namespace Phone
 	{
 		readonly Application app;
 		readonly Dictionary<string, Action> taps = new Dictionary<string, Action>();
+		AlertArguments alert;
 
 		public Screen(Application app)
 		{
 			this.app = app;
+			MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, args) => alert = args);
 		}
 
 		/// <summary>
@@ -48,10 +51,20 @@ namespace Phone
 		}
 
 		/// <summary>
-		/// Taps what the line names on the page last rendered; returns a short line when it names nothing.
+		/// Answers the alert with the button the line names, or taps what the line names on the page
+		/// last rendered; returns a short line when it names nothing.
 		/// </summary>
 		public string Tap(string line)
 		{
+			if (alert != null)
+			{
+				if (line != alert.Accept && line != alert.Cancel)
+					return $"Answer {alert.Accept} or {alert.Cancel}.\n";
+				var answered = alert;
+				alert = null;
+				answered.SetResult(line == answered.Accept);
+				return null;
+			}
 			if (!taps.TryGetValue(line, out var tap))
 				return $"Nothing to tap at '{line}'.\n";
 			tap();
@@ -65,6 +78,8 @@ namespace Phone
 			taps.Clear();
 			var lines = new List<string>();
 			Show(page, lines);
+			if (alert != null)
+				lines.Add($"[{alert.Title}] {alert.Message} {alert.Accept} / {alert.Cancel}");
 			return $"== {page.Title} ==\n{string.Join("\n", lines)}\n";
 		}
 

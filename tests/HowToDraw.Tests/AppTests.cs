@@ -15,6 +15,13 @@ namespace HowToDraw.Tests
 	{
 		const string List = "== Draw ==\n1. icon3  House  2 steps  rate1  simple\n2. icon1  Cat  3 steps  rate2  easy\n3. icon2  Dragon  4 steps  rate5  expert\n";
 
+		const string Alert = "[Please rate this app] If you like this entertaining app please rate it. Continue? Yes / No\n";
+
+		public AppTests()
+		{
+			File.Delete(PropertiesStore.Path);
+		}
+
 		static string Asset(string path) => Path.Combine(AppContext.BaseDirectory, "Assets", path);
 
 		static Screen Start()
@@ -26,11 +33,11 @@ namespace HowToDraw.Tests
 		}
 
 		/// <summary>
-		/// The canvas page showing the given step of the Cat lesson.
+		/// The canvas page showing the given step of the Cat lesson, or of the lesson given.
 		/// </summary>
-		static string Canvas(int step, string banner = "")
+		static string Canvas(int step, string banner = "", int lesson = 1)
 		{
-			return $"== Draw ==\npicture of {new FileInfo(Asset($"lessons/1/{step}.png")).Length} bytes\ntl_back.png (tap)\ntl_next.png (tap)\n{banner}";
+			return $"== Draw ==\npicture of {new FileInfo(Asset($"lessons/{lesson}/{step}.png")).Length} bytes\ntl_back.png (tap)\ntl_next.png (tap)\n{banner}";
 		}
 
 		[Fact]
@@ -88,6 +95,45 @@ namespace HowToDraw.Tests
 			}
 			screen.Tap("tl_back.png");
 			Assert.Equal(List + "MyBanner\n", screen.Render());
+		}
+
+		[Fact]
+		public void NoKeepsTheLessonLocked()
+		{
+			var screen = Start();
+			for (int i = 0; i < 2; i++)
+			{
+				Assert.Null(screen.Tap("3"));
+				Assert.Equal(List + Alert, screen.Render());
+				Assert.Null(screen.Tap("No"));
+				Assert.Equal(List, screen.Render());
+			}
+		}
+
+		[Fact]
+		public void YesUnlocksSavesAndOpensTheStorePage()
+		{
+			var output = new StringWriter();
+			Console.SetOut(output);
+			var screen = Start();
+			screen.Tap("3");
+			Assert.Null(screen.Tap("Yes"));
+			Assert.Equal("Opening market://details?id=howtodraw\n", output.ToString());
+			Assert.True(File.Exists(PropertiesStore.Path));
+			Assert.Equal(List, screen.Render());
+			screen.Tap("3");
+			Assert.Equal(Canvas(0, lesson: 2), screen.Render());
+		}
+
+		[Fact]
+		public void ANewStartAfterYesOpensTheLessonAtOnce()
+		{
+			var screen = Start();
+			screen.Tap("3");
+			screen.Tap("Yes");
+			screen = Start();
+			screen.Tap("3");
+			Assert.Equal(Canvas(0, lesson: 2), screen.Render());
 		}
 
 		[Fact]
