@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using HowToDraw.Terminal;
 using Phone;
 using Xamarin.Forms;
@@ -137,12 +138,12 @@ namespace HowToDraw.Tests
 		}
 
 		[Fact]
-		public void IconConverterGivesTheLessonsIconBytes()
+		public async Task IconConverterGivesTheLessonsIconBytes()
 		{
 			Program.Setup();
 			var source = (StreamImageSource)new LessonIconConverter().Convert(3, null, null, null);
 			var bytes = new MemoryStream();
-			source.Stream(CancellationToken.None).Result.CopyTo(bytes);
+			(await source.Stream(CancellationToken.None)).CopyTo(bytes);
 			Assert.Equal(File.ReadAllBytes(Asset("icon3.png")), bytes.ToArray());
 		}
 
