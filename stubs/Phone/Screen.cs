@@ -36,7 +36,14 @@ namespace Phone
 				while ((line = Console.ReadLine()?.Trim()) != null && line != "quit")
 				{
 					var typed = line;
-					work.Add(() => Console.Write(Tap(typed) ?? (shown = Render())));
+					work.Add(() =>
+					{
+						var refused = Tap(typed);
+						if (refused != null)
+							Console.Write(refused);
+						else
+							shown = null; // a tap prints the page even where it looks the same
+					});
 				}
 				work.CompleteAdding();
 			}) { IsBackground = true }.Start();
