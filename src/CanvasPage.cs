@@ -12,9 +12,9 @@ namespace HowToDraw
 	{
 
 		/// <summary>
-		/// lesonsCount is the lesson's step count; steps run from 0 to that count inclusive.
+		/// stepCount is the lesson's steps value; steps run from 0 to that count inclusive.
 		/// </summary>
-		public CanvasPage(int lessonID, int lesonsCount){
+		public CanvasPage(int lessonID, int stepCount){
 
 			var device = Resolver.Resolve<IDevice>();
 			var display = device.Display;
@@ -44,7 +44,7 @@ namespace HowToDraw
 			tap_img_next.Tapped += (s, e) =>
 			{
 				// After the last step, next wraps back to step 0 instead of stopping.
-				if(step<lesonsCount){
+				if(step<stepCount){
 					step++;
 					this.setLessonImage(lessonID,step,image);
 				}else{
