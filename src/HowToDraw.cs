@@ -44,13 +44,13 @@ namespace HowToDraw
                rateLocked = (bool)Application.Current.Properties["rateLocked"];                   
             }
 
-            var _xmlTools = new XmlTools();
+            var xmlTools = new XmlTools();
 
             List<Lesson> lessons = new List<Lesson>();
   
             // The list comes from the bundled file and is sorted by its order element, so file
             // position does not decide display order.
-            lessons = _xmlTools.loadLessonsFromXML();
+            lessons = xmlTools.loadLessonsFromXML();
             lessons = lessons.OrderBy(o => o.order).ToList();
 
             // Row height is 12% of the screen height at 160 units per inch, e.g. a 4 inch tall
@@ -63,9 +63,9 @@ namespace HowToDraw
                 ItemTemplate = new DataTemplate(typeof(LessonCell))
             };
 
-            var x =  new MyBanner();
+            var myBanner = new MyBanner();
 
-            x.IsVisible = false;
+            myBanner.IsVisible = false;
 
             // Shows the banner once after 3 seconds; returning false stops the timer from
             // repeating. The change is marshalled to the main thread because the callback may run
@@ -74,12 +74,12 @@ namespace HowToDraw
             {
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    x.IsVisible = true;
+                    myBanner.IsVisible = true;
                 });
                 return false;
             });
 
-            var c = new ContentPage()
+            var listPage = new ContentPage()
             {
 
                 Content = new StackLayout
@@ -95,7 +95,7 @@ namespace HowToDraw
                                 listView
                             }
 
-                        }, x
+                        }, myBanner
                     }
 
 
@@ -103,7 +103,7 @@ namespace HowToDraw
                 Title = "Draw"
             };
 
-            var s = new NavigationPage(c);
+            var navigationPage = new NavigationPage(listPage);
 
             // Selection is cleared at the end so the same row can be tapped again; the null check
             // skips the event raised by that clearing.
@@ -112,16 +112,16 @@ namespace HowToDraw
 
                 if (((ListView)sender).SelectedItem != null)
                 {
-                    var t = ((Lesson)e.SelectedItem);
+                    var lesson = (Lesson)e.SelectedItem;
 
                     // A lock value of 1 gates the lesson only while rateLocked is true; any other
                     // value opens it directly.
-                    if ((t.lockId == 1) && rateLocked)
+                    if ((lesson.lockId == 1) && rateLocked)
                     {
 
                         // Agreeing unlocks but does not open the lesson; the user must tap it
                         // again. Declining leaves it locked.
-                        var result = await c.DisplayAlert("Please rate this app", "If you like this entertaining app please rate it. Continue?", "Yes", "No");
+                        var result = await listPage.DisplayAlert("Please rate this app", "If you like this entertaining app please rate it. Continue?", "Yes", "No");
 
                         if (result == true)
                         {
@@ -138,7 +138,7 @@ namespace HowToDraw
                         }
                     }
                     else
-                       await s.Navigation.PushAsync(new CanvasPage(t.id, t.steps));
+                       await navigationPage.Navigation.PushAsync(new CanvasPage(lesson.id, lesson.steps));
 
 
                     ((ListView)sender).SelectedItem = null;
@@ -146,8 +146,8 @@ namespace HowToDraw
 
             };
 
-            c.BackgroundImage = "bg_list.png";
-            MainPage = s;
+            listPage.BackgroundImage = "bg_list.png";
+            MainPage = navigationPage;
 
 		}
 
