@@ -60,7 +60,7 @@ namespace HowToDraw
 				}
 			};
 
-			var sl_voices = new StackLayout {
+			var sl_rate = new StackLayout {
 				VerticalOptions = LayoutOptions.Center,
 				HorizontalOptions = LayoutOptions.EndAndExpand,
 				Padding = new Thickness(display.ScreenWidthInches() * 160 * 0.02, 0, display.ScreenWidthInches() * 160 * 0.02, 0),
@@ -77,7 +77,7 @@ namespace HowToDraw
 				HeightRequest =display.ScreenHeightInches() * 160 * 0.12,
 				Orientation = StackOrientation.Horizontal,
 				Children = {
-					img, sl_text, sl_voices
+					img, sl_text, sl_rate
 
 				}
 			};
