@@ -46,11 +46,9 @@ namespace HowToDraw
 
             var xmlTools = new XmlTools();
 
-            List<Lesson> lessons = new List<Lesson>();
-  
             // The list comes from the bundled file and is sorted by its order element, so file
             // position does not decide display order.
-            lessons = xmlTools.loadLessonsFromXML();
+            List<Lesson> lessons = xmlTools.loadLessonsFromXML();
             lessons = lessons.OrderBy(o => o.order).ToList();
 
             // Row height is 12% of the screen height at 160 units per inch, e.g. a 4 inch tall

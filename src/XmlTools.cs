@@ -21,13 +21,11 @@ namespace HowToDraw
 		/// </summary>
 		public List<Lesson> loadLessonsFromXML(){
 
-			var lessons = new List<Lesson>();
-
 			var fileData = DependencyService.Get<FileLoader> ().LoadFileAsText ("listdata.xml");
 
 			XDocument doc = XDocument.Parse (fileData);
 
-			lessons = (from c in doc.Descendants ("lesson")
+			var lessons = (from c in doc.Descendants ("lesson")
 					   select new Lesson
 					   { 
 						   id =  Convert.ToInt16(c.Attribute ("id").Value),
