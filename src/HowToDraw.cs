@@ -52,7 +52,7 @@ namespace HowToDraw
             lessons = lessons.OrderBy(o => o.order).ToList();
 
             // Row height is 12% of the screen height at 160 units per inch, e.g. a 4 inch tall
-            // screen gives 4*160*0.12 = 76.8, truncated to 76.
+            // screen gives 4*160*0.12 = 76.8, rounded to 77.
             listView = new ListView
             {
 
